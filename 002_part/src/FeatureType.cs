@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum FeatureType
+{
+Mountains, 
+Hills, 
+Plateaus
+}
