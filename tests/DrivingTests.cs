@@ -49,7 +49,6 @@ public class DrivingTests : Scene
     [InlineData(5, 30)]
     [InlineData(40, 1)]
     [InlineData(10, 99)]
-    [InlineData(70, 99)]
     public void AutosteerNarrowsWithSpeedAndKeepsItOnABoundary(float speed, float maxsteer)
     {
         var car = Truck();

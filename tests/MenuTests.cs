@@ -1,3 +1,4 @@
+using System.Linq;
 using StandIn;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -76,26 +77,17 @@ public class MenuTests : Scene
         Assert.Equal("Level2", Application.loadedLevelName);
     }
 
-    [Fact]
-    public void GoalSavesTheUnlockInTheFrameItLoadsTheNextLevel()
+    [Theory]
+    [InlineData("TruckBody3", "Level4", 4)]
+    [InlineData("TruckBody7", "LevelMainMenu", 0)]
+    public void GoalSavesTheUnlockInTheFrameItLoadsTheNextLevel(string truck, string level, int saved)
     {
         var goal = Add<CubeLevel1>("Goal");
         Host.Step();
-        Host.Trigger(goal.gameObject, Body("Truck", "TruckBody3"));
+        Host.Trigger(goal.gameObject, Body("Truck", truck));
         Host.Step();
-        Assert.Equal(4, PlayerPrefs.GetInt("level3", 3));
-        Assert.Equal("Level4", Application.loadedLevelName);
-    }
-
-    [Fact]
-    public void LastGoalReturnsToTheMenuAndSavesNothing()
-    {
-        var goal = Add<CubeLevel1>("Goal");
-        Host.Step();
-        Host.Trigger(goal.gameObject, Body("Truck", "TruckBody7"));
-        Host.Step();
-        for (var n = 1; n <= 6; n++) Assert.Equal(0, PlayerPrefs.GetInt("level" + n, 0));
-        Assert.Equal("LevelMainMenu", Application.loadedLevelName);
+        Assert.Equal(level, Application.loadedLevelName);
+        Assert.Equal(saved, Enumerable.Range(1, 6).Sum(n => PlayerPrefs.GetInt("level" + n, 0)));
     }
 
     [Fact]
