@@ -175,8 +175,7 @@ namespace StandIn
 
         static void Each(string message)
         {
-            foreach (var b in Behaviours().Where(b => b.started))
-                if (b) Call(b, message);
+            foreach (var b in Behaviours().Where(b => b.started)) Call(b, message);
         }
 
         // Runs a coroutine to its next yield.
@@ -233,8 +232,9 @@ namespace StandIn
                 for (var t = c.GetType(); t != typeof(Object); t = t.BaseType)
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (f.GetValue(c) is Object o && map.TryGetValue(o, out var copy)) f.SetValue(c, copy);
-                        else if (f.GetValue(c) is Object[] array)
+                        var value = f.GetValue(c);
+                        if (value is Object o && map.TryGetValue(o, out var copy)) f.SetValue(c, copy);
+                        else if (value is Object[] array)
                         {
                             var copies = (Object[])array.Clone();
                             for (var i = 0; i < copies.Length; i++)
