@@ -169,14 +169,25 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void TruckLosesFiftyPerEnemyHit()
+    public void TruckLosesFiftyPerEnemyHitAndExplodesBelowZero()
     {
         var truck = Add<TruckDamage>("Truck");
         truck.truckHealthText = Add<GUIText>("Health");
-        foreach (var tag in new[] { "Enemy", "Missle", "Enemy", "Enemy" }) Host.Collide(truck.gameObject, Hit(tag));
+        truck.WitchObjectToDestry = new GameObject("Cab");
+        truck.WitchObjectToDestry.transform.position = new Vector3(1, 2, 3);
+        truck.explosion = Host.Hold(new GameObject("Explosion"));
+        var smoke = Add<ParticleEmitter>("Smoke");
+        smoke.emit = true;
+        smoke.transform.parent = truck.transform;
+        foreach (var tag in new[] { "Enemy", "Missle", "Enemy" }) Host.Collide(truck.gameObject, Hit(tag));
         Host.Step();
-        Assert.Equal("Health: -50/10000", truck.truckHealthText.text);
+        Assert.Equal("Health: 0/10000", truck.truckHealthText.text);
         Assert.True(truck);
+        Host.Collide(truck.gameObject, Hit("Enemy"));
+        Host.Step();
+        Assert.False(truck);
+        Assert.False(smoke.emit);
+        Assert.Equal(new Vector3(1, 2, 3), Host.Objects.Single(g => g.name == "Explosion").transform.position);
     }
 
     [Fact]
@@ -244,6 +255,8 @@ public class CombatTests : Scene
         Host.Step();
         Near(new Vector3(8, 0, -0.4f).normalized * 20, enemy.rigidbody.velocity);
         Assert.True(enemy.animation.IsPlaying("attack"));
+        Host.Run(100);
+        Near((enemy.player.position - enemy.transform.position).normalized, enemy.transform.rotation * Vector3.forward);
         enemy.player.position = enemy.transform.position + new Vector3(4, 0, 0);
         Host.Step();
         Assert.Equal(Vector3.zero, enemy.rigidbody.velocity);

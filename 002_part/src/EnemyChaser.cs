@@ -93,8 +93,7 @@ public class EnemyChaser : UnityEngine.MonoBehaviour
 
     public virtual void lookAtPlayer()
     {
-        // The direction is negated, so the forward axis turns to point away from the player.
-        UnityEngine.Quaternion targetRotation = UnityEngine.Quaternion.LookRotation(-1 * (this.player.position - this.transform.position));
+        UnityEngine.Quaternion targetRotation = UnityEngine.Quaternion.LookRotation(this.player.position - this.transform.position);
         this.transform.rotation = UnityEngine.Quaternion.Slerp(this.transform.rotation, targetRotation, Time.deltaTime * this.rotationDamping);
     }
 

@@ -66,11 +66,9 @@ public class TruckDamage : MonoBehaviour {
 	
 	public virtual void OnCollisionEnter (Collision HitTruck)
 	{
-		// Subtracts 50 directly without going through ApplyDamageToTruck, so no destruction check
-		// runs here.
 		if(HitTruck.gameObject.tag == "Enemy")
 		{
-			CurrentHealth = CurrentHealth - 50 ;
+			ApplyDamageToTruck(50);
 		}
 	}
 	
