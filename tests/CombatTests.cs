@@ -187,7 +187,8 @@ public class CombatTests : Scene
         Host.Step();
         Assert.False(truck);
         Assert.False(smoke.emit);
-        Assert.Equal(new Vector3(1, 2, 3), Host.Objects.Single(g => g.name == "Explosion").transform.position);
+        Assert.Equal(1, Count("Explosion"));
+        Near(new Vector3(1, 2, 3), GameObject.Find("Explosion").transform.position);
     }
 
     [Fact]
