@@ -57,6 +57,7 @@ namespace StandIn
             Input.frameTouches.Clear();
             Input.axes.Clear();
             Input.keys.Clear();
+            Input.buttonsHeld.Clear();
             Input.acceleration = Vector3.zero;
             GUI.click = null;
             GUI.drawn.Clear();
@@ -95,7 +96,13 @@ namespace StandIn
             else Input.keys.Remove(key);
         }
 
-        public static void Button(string name, bool down) => (down ? Input.buttonsDown : Input.buttonsUp).Add(name);
+        // Down holds the button from the next frame on, up lets it go.
+        public static void Button(string name, bool down)
+        {
+            (down ? Input.buttonsDown : Input.buttonsUp).Add(name);
+            if (down) Input.buttonsHeld.Add(name);
+            else Input.buttonsHeld.Remove(name);
+        }
 
         public static void Touch(float x, float y, TouchPhase phase) =>
             Input.frameTouches.Add(new UnityEngine.Touch { position = new Vector2(x, y), phase = phase });

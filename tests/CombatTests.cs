@@ -169,7 +169,7 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void TruckLosesFiftyPerEnemyHitAndExplodesBelowZero()
+    public void TruckLosesFiftyPerEnemyHitAndExplodesAtZero()
     {
         var truck = Add<TruckDamage>("Truck");
         truck.truckHealthText = Add<GUIText>("Health");
@@ -179,12 +179,13 @@ public class CombatTests : Scene
         var smoke = Add<ParticleEmitter>("Smoke");
         smoke.emit = true;
         smoke.transform.parent = truck.transform;
-        foreach (var tag in new[] { "Enemy", "Missle", "Enemy" }) Host.Collide(truck.gameObject, Hit(tag));
+        foreach (var tag in new[] { "Enemy", "Missle" }) Host.Collide(truck.gameObject, Hit(tag));
         Host.Step();
-        Assert.Equal("Health: 0/10000", truck.truckHealthText.text);
+        Assert.Equal("Health: 50/10000", truck.truckHealthText.text);
         Assert.True(truck);
         Host.Collide(truck.gameObject, Hit("Enemy"));
         Host.Step();
+        Assert.Equal("Health: 0/10000", truck.truckHealthText.text);
         Assert.False(truck);
         Assert.False(smoke.emit);
         Assert.Equal(1, Count("Explosion"));
@@ -208,14 +209,11 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void SoldierDiesOnTheSecondHitAndIsRemovedThreeSecondsLater()
+    public void SoldierDiesOnOneHitAndIsRemovedThreeSecondsLater()
     {
         var soldier = Add<ZombieOrSolderDamage>("Soldier");
         soldier.solder1 = soldier.gameObject;
         soldier.gameObject.AddComponent<Animation>();
-        Host.Collide(soldier.gameObject, Hit("Missle"));
-        Host.Step(0.5f);
-        Assert.False(soldier.animation.IsPlaying("die"));
         Host.Collide(soldier.gameObject, Hit("Missle"));
         Host.Step(0.5f);
         Assert.True(soldier.animation.IsPlaying("die"));
@@ -235,8 +233,11 @@ public class CombatTests : Scene
         Host.Step();
         Assert.Equal(Vector3.zero, human.rigidbody.velocity);
         Host.Collide(human.gameObject, new Collision { collider = human.car.AddComponent<Collider>(), relativeVelocity = new Vector3(2, 3, 0) });
-        Host.Step();
-        Near(new Vector3(4, 6, 0), human.rigidbody.velocity);
+        Host.Step(0.04f);
+        // 200 and 300 from the impact, then 10 a frame until 0.1 s have passed: four frames of 0.04 s.
+        Near(new Vector3(8.4f, 12.4f, 0), human.rigidbody.velocity);
+        Host.Run(4, 0.04f);
+        Near(new Vector3(9.6f, 13.6f, 0), human.rigidbody.velocity);
     }
 
     [Fact]
@@ -279,6 +280,7 @@ public class CombatTests : Scene
         Host.Run(10, 0.1f);
         Assert.Equal(loop ? 10 : 0, mover.rigidbody.velocity.magnitude, 3);
         Assert.True(mover.animation.IsPlaying(clip));
+        Assert.Equal(WrapMode.Loop, mover.animation.wrapMode);
     }
 
     [Fact]

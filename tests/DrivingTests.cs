@@ -117,7 +117,7 @@ public class DrivingTests : Scene
     }
 
     [Fact]
-    public void DriftStartsWithATouchOnItsButtonAndEndsWithIt()
+    public void DriftStartsWithATouchOnItsButtonOrFire1AndEndsWithIt()
     {
         var truck = new GameObject("Truck");
         truck.AddComponent<Rigidbody>();
@@ -148,6 +148,13 @@ public class DrivingTests : Scene
         Assert.Equal(750, drift.EngineTorque);
         Assert.Equal(0, drift.RearRightWheel.brakeTorque);
         Assert.Equal(0.8f, drift.FrontLeftWheel.sidewaysFriction.stiffness);
+        Host.Button("Fire1", true);
+        Host.Run(2);
+        Assert.Equal(5000, drift.EngineTorque);
+        Assert.Equal(1000, drift.RearRightWheel.brakeTorque);
+        Host.Button("Fire1", false);
+        Host.Step();
+        Assert.Equal(750, drift.EngineTorque);
     }
 
     static AntiRollBar RollBar(float leftHeight, float rightHeight)
@@ -190,14 +197,15 @@ public class DrivingTests : Scene
         handbrake.SkinOfBreakOff = new GUISkin();
         handbrake.RearLeftWheel = Add<WheelCollider>("RearLeft");
         handbrake.RearRightWheel = Add<WheelCollider>("RearRight");
-        handbrake.RearLeftWheel.brakeTorque = 500;
         Host.Click(700, 280);
         Host.Step();
-        Assert.Equal(0, handbrake.RearLeftWheel.brakeTorque);
+        Assert.Equal(1000, handbrake.RearLeftWheel.brakeTorque);
+        Host.Step();
         Assert.Same(handbrake.SkinOfBreak, GUI.skin);
         Host.Click(700, 280);
         Host.Step();
-        Assert.Equal(1000, handbrake.RearRightWheel.brakeTorque);
+        Assert.Equal(0, handbrake.RearRightWheel.brakeTorque);
+        Host.Step();
         Assert.Same(handbrake.SkinOfBreakOff, GUI.skin);
     }
 
@@ -242,6 +250,7 @@ public class DrivingTests : Scene
         hud.FrontLeftLabel = Add<GUIText>("Rpm");
         var damage = hud.gameObject.AddComponent<TruckDamage>();
         damage.truckHealthText = Add<GUIText>("Health");
+        damage.CurrentHealth = 9950;
         Add<GUITexturePosision>("Backdrop").gameObject.AddComponent<GUITexture>();
         var hint = Add<TouchHintDisplay>("Hint");
         hint.jalvazo = Add<GUIText>("HintText");
@@ -256,8 +265,8 @@ public class DrivingTests : Scene
         Console.SetOut(console);
         Assert.Equal("36.0\tkm/h", hud.speedkmp.text);
         Assert.Equal("250.0\tFL rpm/h", hud.FrontLeftLabel.text);
-        Assert.Equal("Health: 100/10000", damage.truckHealthText.text);
-        Assert.Contains(("HorizontalScrollbar", "0, size 1"), Host.Controls.Select(c => (c.kind, c.text)));
+        Assert.Equal("Health: 9950/10000", damage.truckHealthText.text);
+        Assert.Contains(("HorizontalScrollbar", "0, size 99.5"), Host.Controls.Select(c => (c.kind, c.text)));
         Assert.Equal(new Rect(-7, 0, 800, 480), GameObject.Find("Backdrop").GetComponent<GUITexture>().pixelInset);
         Assert.Equal("sd", hint.jalvazo.text);
         Assert.Equal("Touch has began on image", printed.ToString().Trim());

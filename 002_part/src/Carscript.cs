@@ -94,8 +94,8 @@ public class Carscript : UnityEngine.MonoBehaviour {
 		EngineRPM = (FrontLeftWheel.rpm + FrontRightWheel.rpm) / 2 * GearRatio[CurrentGear];
 		ShiftGears();
 		truck.audio.pitch = UnityEngine.Mathf.Abs(EngineRPM / MaxEngineRPM) + 1f;
-		if (audio.pitch > 2.0)
-			audio.pitch = 2;
+		if (truck.audio.pitch > 2.0)
+			truck.audio.pitch = 2;
 		if (SterrinViaTouch) {
 			// Dividing by the gear ratio means a larger ratio gives less torque. All four wheels
 			// are driven.

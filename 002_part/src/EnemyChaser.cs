@@ -30,9 +30,9 @@ public class EnemyChaser : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        UnityEngine.Quaternion rotation = this.transform.rotation;
+        UnityEngine.Vector3 rotation = this.transform.eulerAngles;
         rotation.x = 0;
-        this.transform.rotation = rotation;
+        this.transform.eulerAngles = rotation;
         if (this.currentWaypoint < this.waypoint.Length)
         {
             this.animation.CrossFade("walk");

@@ -8,8 +8,9 @@ public class KillByHIt : UnityEngine.MonoBehaviour {
 	public float hitafter = -10;
 	public KillByHIt() {}
 	public virtual void Update() {
-		// While hit is set, a fixed push is added on every frame.
+		// While hit is set, a fixed push is added on every frame, for hitbefor seconds after the hit.
 		if (hit) rigidbody.AddForce((10f),(10f),(0f));
+		if (UnityEngine.Time.time >= hitbefor + hitafter) hit = false;
 	}
 	public virtual void OnCollisionEnter(UnityEngine.Collision HitHuman) {
 		float x = HitHuman.relativeVelocity.x;
@@ -21,7 +22,6 @@ public class KillByHIt : UnityEngine.MonoBehaviour {
 			UnityEngine.Debug.Log(x);
 			hit = true;
 			hitafter = UnityEngine.Time.time;
-			if (!(UnityEngine.Time.time >= hitbefor + hitafter)) hit = false;
 		}
 	}
 }

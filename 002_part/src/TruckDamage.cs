@@ -36,8 +36,7 @@ public class TruckDamage : MonoBehaviour {
 	{
 		CurrentHealth = (int)(CurrentHealth - minDamageTruck);
 		
-		// Strictly below zero: health of exactly 0 keeps the truck alive.
-		if (CurrentHealth < 0)
+		if (CurrentHealth <= 0)
 		{
 			
 			destroyy () ;
@@ -76,8 +75,8 @@ public class TruckDamage : MonoBehaviour {
 	{
 		GUI.skin = healthSkin ;
 		
-		// CurrentHealth/100 is integer division: 100 gives 1 and 99 gives 0, on a 0..100 bar.
-		GUI.HorizontalScrollbar(new Rect (	0		,   Screen.width / 32 , Screen.width / 4.21f ,  Screen.height / 26.666f ) , 0  , (CurrentHealth/100 ) , 0 , 100 );
+		// Health out of 10000 fills the 0..100 bar: 9950 gives 99.5.
+		GUI.HorizontalScrollbar(new Rect (	0		,   Screen.width / 32 , Screen.width / 4.21f ,  Screen.height / 26.666f ) , 0  , (CurrentHealth/100f ) , 0 , 100 );
 
 		}
 	

@@ -129,10 +129,10 @@ public class VehicleController : MonoBehaviour
         this.ShiftGears();
         // Pitch rises with rpm. At 1500 of 3000 rpm it is 0.5 + 1 = 1.5.
         this.truck.audio.pitch = UnityEngine.Mathf.Abs(this.EngineRPM / this.MaxEngineRPM) + 1f;
-        // This caps the AudioSource on this object, not the one on truck.
-        if (this.audio.pitch > 2f)
+        // The truck's pitch is capped at 2.
+        if (this.truck.audio.pitch > 2f)
         {
-            this.audio.pitch = 2f;
+            this.truck.audio.pitch = 2f;
         }
         // All four wheels get the same torque, and a higher ratio gives less of it. For example,
         // 750 / 4 * 1 = 187.5. Every GearRatio entry must be non-zero.
@@ -178,10 +178,10 @@ public class VehicleController : MonoBehaviour
             rearLeftForward.stiffness = 0.01f;
             this.RearLeftWheel.forwardFriction = rearLeftForward;
         }
-        // This block runs on every frame where sliding is false. Drift settings therefore last
-        // only while sliding stays true, and because this block comes second it wins whenever both
-        // run.
-        if (!this.sliding || UnityEngine.Input.GetButtonUp("Fire1"))
+        // This block runs on every frame where neither a touch slides nor Fire1 is held, and when
+        // Fire1 is let go. Drift settings therefore last while either holds, and because this block
+        // comes second it wins whenever both run.
+        if ((!this.sliding && !UnityEngine.Input.GetButton("Fire1")) || UnityEngine.Input.GetButtonUp("Fire1"))
         {
             // Torque and stiffness are reset to fixed values, so the inspector values of
             // EngineTorque and the stiffness fields are overwritten here.
@@ -215,7 +215,7 @@ public class VehicleController : MonoBehaviour
             rearLeftForward.stiffness = 0.8f;
             this.RearLeftWheel.forwardFriction = rearLeftForward;
         }
-        // This replaces the pitch set above with a steeper, uncapped curve: 1500 / 3000 * 1.65 + 1
+        // This object's own sound follows a steeper, uncapped curve: 1500 / 3000 * 1.65 + 1
         // = 1.825, and at full rpm it reaches 2.65.
         this.audio.pitch = (UnityEngine.Mathf.Abs((this.EngineRPM / this.MaxEngineRPM) * 1.65f)) + 1f;
         int touchCount = UnityEngine.Input.touchCount;

@@ -28,9 +28,8 @@ public class ZombieOrSolderDamage : MonoBehaviour {
 	public virtual void Update ()
 	{
  		
- 		// Strictly below zero: one missile takes 100 to 0, which does not trigger this; a second
- 		// hit does.
- 		if (CurrentHealth < 0)
+ 		// One missile takes 100 to 0, which triggers this.
+ 		if (CurrentHealth <= 0)
  		{
 			solder1.animation.Play("die" , PlayMode.StopAll) ;
 			

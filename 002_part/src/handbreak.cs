@@ -49,7 +49,7 @@ public class handbreak : MonoBehaviour {
 	
 			GUI.skin = SkinOfBreakOff;
 		
-			breakOn();
+			breakOff();
 		}
 	
 		else if (!braked)
@@ -58,7 +58,7 @@ public class handbreak : MonoBehaviour {
 		
 			GUI.skin =	SkinOfBreak ;
 		
-			breakOff();
+			breakOn();
 		}
 	     
 	}
@@ -69,7 +69,7 @@ public class handbreak : MonoBehaviour {
 		RearLeftWheel.brakeTorque = brakePower;
 		RearRightWheel.brakeTorque = brakePower;
 
-		braked =false ;
+		braked =true ;
 	}
 	    
 	public virtual void breakOff()
@@ -79,7 +79,7 @@ public class handbreak : MonoBehaviour {
 	
 		
 		
-		braked =true;
+		braked =false;
 	}
 	
 	public virtual void Main ()

@@ -15,7 +15,7 @@ public class SimpleCrossfade : MonoBehaviour
 			animation.CrossFade("idle");
 	}
 	
-	public virtual void Main ()
+	public virtual void Start ()
 	{
 		// Loop keeps both clips repeating, so a crossfaded clip does not stop after one play.
 		animation.wrapMode = WrapMode.Loop;

@@ -152,7 +152,11 @@ namespace UnityEngine
             set => localRotation = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
-        public Vector3 eulerAngles => rotation.eulerAngles;
+        public Vector3 eulerAngles
+        {
+            get => rotation.eulerAngles;
+            set => rotation = Quaternion.Euler(value.x, value.y, value.z);
+        }
         public Vector3 up => rotation * Vector3.up;
 
         public void Translate(Vector3 translation) => position += rotation * translation;

@@ -27,6 +27,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         internal static readonly HashSet<string> buttonsDown = new HashSet<string>(), buttonsUp = new HashSet<string>();
+        internal static readonly HashSet<string> buttonsHeld = new HashSet<string>();
 
         public static Touch[] touches => frameTouches.ToArray();
         public static int touchCount => frameTouches.Count;
@@ -41,6 +42,8 @@ namespace UnityEngine
         // By name, as "left shift" for KeyCode.LeftShift.
         public static bool GetKey(string name) =>
             Enum.TryParse(name.Replace(" ", ""), true, out KeyCode key) && keys.Contains(key);
+
+        public static bool GetButton(string buttonName) => buttonsHeld.Contains(buttonName);
 
         public static bool GetButtonDown(string buttonName) => buttonsDown.Contains(buttonName);
 
