@@ -17,7 +17,7 @@ public class Gui : UnityEngine.MonoBehaviour {
 		// object's own rigidbody.
 		float kmpH = rigidbody.velocity.magnitude * 3600 * 0.001f;
 		// Skips a label left unassigned instead of failing.
-		if (speedkmp != null) speedkmp.text = (String)kmpH.ToString("f1") + "\tkm/h" ;
-		if (FrontLeftLabel != null) FrontLeftLabel.text = (String)FrontLeftWheel.rpm.ToString("f1") + "\tFL rpm/h" ;
+		if (speedkmp != null) speedkmp.text = kmpH.ToString("f1") + "\tkm/h" ;
+		if (FrontLeftLabel != null) FrontLeftLabel.text = FrontLeftWheel.rpm.ToString("f1") + "\tFL rpm/h" ;
 	}
 }

@@ -16,7 +16,7 @@ public class NewBehaviourScript : UnityEngine.MonoBehaviour
     {
         // All four values scale with screen width. At a width of 800 the button sits at x 320, y
         // about 181.8, and measures 100 by 50.
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2.5f), (UnityEngine.Screen.width / 4.4f), ((float) (UnityEngine.Screen.width / 8)), ((float) (UnityEngine.Screen.width / 16))), "Sterring Wheel"))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2.5f, UnityEngine.Screen.width / 4.4f, UnityEngine.Screen.width / 8, UnityEngine.Screen.width / 16), "Sterring Wheel"))
         {
             UnityEngine.Application.LoadLevel("terrain-1");
             if (UnityEngine.Application.isLoadingLevel != false)

@@ -12,7 +12,7 @@ public class loadlevelsjava : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI ()
 	{
-		if (GUI.Button(new Rect(((float) (Screen.width / 2.5f)) , ((float) (Screen.width / 24)) , ((float) (Screen.width / 8)), ((float) (Screen.width / 16))), "Level1"))
+		if (GUI.Button(new Rect(Screen.width / 2.5f , Screen.width / 24 , Screen.width / 8, Screen.width / 16), "Level1"))
 		{
 			Application.LoadLevel("Level1");
 		}
@@ -20,7 +20,7 @@ public class loadlevelsjava : MonoBehaviour
 		// saved.
 		if (PlayerPrefs.GetInt("level1", 1) == 2)
 		{
-			if (GUI.Button(new Rect(((float) (Screen.width / 2.5f)) , ((float) (Screen.width / 24 + Screen.width / 14)) , ((float) (Screen.width / 8)), ((float) (Screen.width / 16))), "Level2"))
+			if (GUI.Button(new Rect(Screen.width / 2.5f , Screen.width / 24 + Screen.width / 14 , Screen.width / 8, Screen.width / 16), "Level2"))
 			{
 				Application.LoadLevel("Level2");
 			}
@@ -30,28 +30,28 @@ public class loadlevelsjava : MonoBehaviour
 		{
 			// Buttons stack by adding fractions of width to the top offset: at width 800, Level3
 			// sits at 33 + 114 = 147.
-			if (GUI.Button(new Rect(((float) (Screen.width / 2.5f)) , ((float) (Screen.width / 24 + Screen.width / 7)) , ((float) (Screen.width / 8)), ((float) (Screen.width / 16))), "Level3"))
+			if (GUI.Button(new Rect(Screen.width / 2.5f , Screen.width / 24 + Screen.width / 7 , Screen.width / 8, Screen.width / 16), "Level3"))
 			{
 				Application.LoadLevel("Level3");
 			}
 		}
 		if (PlayerPrefs.GetInt("level3", 3) == 4)
 		{
-			if (GUI.Button(new Rect(((float) (Screen.width / 2.5f)) , ((float) (Screen.width / 24 + Screen.width / 4.5f)) , ((float) (Screen.width / 8)), ((float) (Screen.width / 16))), "Level4"))
+			if (GUI.Button(new Rect(Screen.width / 2.5f , Screen.width / 24 + Screen.width / 4.5f , Screen.width / 8, Screen.width / 16), "Level4"))
 			{
 				Application.LoadLevel("Level4");
 			}
 		}
 		if (PlayerPrefs.GetInt("level4", 4) == 5)
 		{
-			if (GUI.Button(new Rect(((float) (Screen.width / 2.5f)) , ((float) (Screen.width / 24 + Screen.width / 3.3f)) , ((float) (Screen.width / 8)), ((float) (Screen.width / 16))), "Level5"))
+			if (GUI.Button(new Rect(Screen.width / 2.5f , Screen.width / 24 + Screen.width / 3.3f , Screen.width / 8, Screen.width / 16), "Level5"))
 			{
 				Application.LoadLevel("Level5");
 			}
 		}
 		if (PlayerPrefs.GetInt("level5", 5) == 6)
 		{
-			if (GUI.Button(new Rect(((float) (Screen.width / 2.5f)) , ((float) (Screen.width / 24 + Screen.width / 2.5f)) , ((float) (Screen.width / 8)), ((float) (Screen.width / 16))), "Level6"))
+			if (GUI.Button(new Rect(Screen.width / 2.5f , Screen.width / 24 + Screen.width / 2.5f , Screen.width / 8, Screen.width / 16), "Level6"))
 			{
 				Application.LoadLevel("Level6");
 			}
@@ -59,7 +59,7 @@ public class loadlevelsjava : MonoBehaviour
 		if (PlayerPrefs.GetInt("level6", 6) == 7)
 		{
 			// Fixed pixels, unlike the others, so this button does not scale with screen size.
-			if (GUI.Button(new Rect(((float) 450) , ((float) 350) , ((float) (Screen.width / 8)), ((float) (Screen.width / 16))), "Level7"))
+			if (GUI.Button(new Rect(450 , 350 , Screen.width / 8, Screen.width / 16), "Level7"))
 			{
 				Application.LoadLevel("Level7");
 			}
