@@ -66,28 +66,24 @@ public class Carscript : UnityEngine.MonoBehaviour {
 		// The x and z axes are clamped to plus or minus maxspeed separately in world space.
 		// Diagonal speed can therefore reach about 1.41 times maxspeed, and y is never limited.
 		if (truck.rigidbody.velocity.x > maxspeed) {
-			var temp = maxspeed;
-			var temp2 = truck.rigidbody.velocity;
-			temp2.x = temp;
-			truck.rigidbody.velocity = temp2;
+			var velocity = truck.rigidbody.velocity;
+			velocity.x = maxspeed;
+			truck.rigidbody.velocity = velocity;
 		}
 		if (truck.rigidbody.velocity.x < -maxspeed) {
-			var temp1 = -maxspeed;
-			var vel = truck.rigidbody.velocity;
-			vel.x = temp1;
-			truck.rigidbody.velocity = vel;
+			var velocity = truck.rigidbody.velocity;
+			velocity.x = -maxspeed;
+			truck.rigidbody.velocity = velocity;
 		}
 		if (truck.rigidbody.velocity.z > maxspeed) {
-			var temp3 = maxspeed;
-			var temp4 = truck.rigidbody.velocity;
-			temp4.z = temp3;
-			truck.rigidbody.velocity = temp4;
+			var velocity = truck.rigidbody.velocity;
+			velocity.z = maxspeed;
+			truck.rigidbody.velocity = velocity;
 		}
 		if (truck.rigidbody.velocity.z < -maxspeed) {
-			var temp5 = -maxspeed;
-			var temp6 = truck.rigidbody.velocity;
-			temp6.z = temp5;
-			truck.rigidbody.velocity = temp6;
+			var velocity = truck.rigidbody.velocity;
+			velocity.z = -maxspeed;
+			truck.rigidbody.velocity = velocity;
 		}
 		// Mean front-wheel rpm times the current ratio, so rpm of 100 and 120 in a gear of ratio 3
 		// give 330. CurrentGear must index GearRatio.

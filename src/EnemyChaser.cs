@@ -50,9 +50,8 @@ public class EnemyChaser : UnityEngine.MonoBehaviour
                 if ((toPlayer.magnitude < 10))
                 {
                     this.animation.CrossFade("attack");
-                    UnityEngine.Vector3 normalized = this.player.position - this.transform.position;
                     // Velocity is set directly every frame, replacing whatever physics produced.
-                    this.rigidbody.velocity = normalized.normalized * this.speed;
+                    this.rigidbody.velocity = toPlayer.normalized * this.speed;
                     this.lookAtWay = false;
                     this.lookAtPlayer();
                     if ((toPlayer.magnitude < 5))

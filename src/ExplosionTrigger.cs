@@ -19,8 +19,7 @@ public class ExplosionTrigger : UnityEngine.MonoBehaviour {
 	public virtual System.Collections.IEnumerator Start() {
 		UnityEngine.Vector3 explosionPosition = transform.position;
 		UnityEngine.Collider[] colliders = UnityEngine.Physics.OverlapSphere(explosionPosition, explosionRadius);
-		for(int index = 0, len = colliders.Length; index < len; index++) {
-			UnityEngine.Collider hit = colliders[index];
+		foreach(UnityEngine.Collider hit in colliders) {
 			if (!hit) {
 				continue;
 			}

@@ -33,10 +33,9 @@ public class SmoothFolloww : UnityEngine.MonoBehaviour {
 		currentRotation = UnityEngine.Quaternion.Euler(0, currentRotationAngle, 0);
 		transform.position = target.position;
 		transform.position -= currentRotation * UnityEngine.Vector3.forward * distance;
-		float temp4 = currentHeight;
-		var temp3 = transform.position;
-		temp3.y = temp4;
-		transform.position = temp3;
+		var position = transform.position;
+		position.y = currentHeight;
+		transform.position = position;
 		transform.LookAt(target);
 	}
 }

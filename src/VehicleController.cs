@@ -218,11 +218,10 @@ public class VehicleController : MonoBehaviour
         // This object's own sound follows a steeper, uncapped curve: 1500 / 3000 * 1.65 + 1
         // = 1.825, and at full rpm it reaches 2.65.
         this.audio.pitch = (UnityEngine.Mathf.Abs((this.EngineRPM / this.MaxEngineRPM) * 1.65f)) + 1f;
-        int touchCount = UnityEngine.Input.touchCount;
         // A touch over the GUITexture sets sliding. Only the last touch's phase is checked for
         // release. With no touches, Toooo keeps its default Began phase, so sliding is left
         // unchanged.
-        for (int i = 0; i < touchCount; i++)
+        for (int i = 0; i < UnityEngine.Input.touchCount; i++)
         {
 			Toooo = UnityEngine.Input.GetTouch(i);
             if (this.gui.HitTest(Toooo.position))

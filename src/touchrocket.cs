@@ -29,8 +29,7 @@ public class touchrocket : UnityEngine.MonoBehaviour
 
     public void Update()
     {
-        int num = UnityEngine.Input.touchCount;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < UnityEngine.Input.touchCount; i++)
         {
 			UnityEngine.Touch touch = UnityEngine.Input.GetTouch(i);
             if (this.gui.HitTest(touch.position) && this.gameObject.name == "centre" && UnityEngine.Time.time > this.reloadTime + this.lastShot)
