@@ -9,7 +9,7 @@ public class DeletSave : UnityEngine.MonoBehaviour
     {
         // While delet is true, every PlayerPrefs key, including level progress, is wiped on every
         // frame.
-        if (this.delet != false)
+        if (this.delet)
         {
             UnityEngine.PlayerPrefs.DeleteAll();
         }

@@ -19,7 +19,7 @@ public class NewBehaviourScript : UnityEngine.MonoBehaviour
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2.5f, UnityEngine.Screen.width / 4.4f, UnityEngine.Screen.width / 8, UnityEngine.Screen.width / 16), "Sterring Wheel"))
         {
             UnityEngine.Application.LoadLevel("terrain-1");
-            if (UnityEngine.Application.isLoadingLevel != false)
+            if (UnityEngine.Application.isLoadingLevel)
             {
                 this.script.SteerViaAcc = false;
             }
