@@ -14,11 +14,11 @@ public class KillByHIt : UnityEngine.MonoBehaviour {
 	}
 	public virtual void OnCollisionEnter(UnityEngine.Collision HitHuman) {
 		float x = HitHuman.relativeVelocity.x;
-		float z = HitHuman.relativeVelocity.y;
+		float y = HitHuman.relativeVelocity.y;
 		// Only a collision with the assigned car pushes this body, scaled by 100 from the impact's
 		// relative velocity.
 		if (HitHuman.collider.gameObject == car) {
-			rigidbody.AddRelativeForce(x*100,z*100,0f);
+			rigidbody.AddRelativeForce(x*100,y*100,0f);
 			UnityEngine.Debug.Log(x);
 			hit = true;
 			hitafter = UnityEngine.Time.time;

@@ -32,9 +32,9 @@ public class TruckDamage : MonoBehaviour {
 		truckHealthText.text = "Health: " + CurrentHealth + "/10000";
 	}
 	
-	public virtual void ApplyDamageToTruck (float minDamageTruck)
+	public virtual void ApplyDamageToTruck (float damage)
 	{
-		CurrentHealth = (int)(CurrentHealth - minDamageTruck);
+		CurrentHealth = (int)(CurrentHealth - damage);
 		
 		if (CurrentHealth <= 0)
 		{

@@ -19,7 +19,7 @@ public class TurretController : MonoBehaviour {
 	private float nextMoveTime;
 	private Quaternion desiredRotation;
 
-	private float aimEroor;
+	private float aimError;
 
 	// Update is called once per frame
 	public void Update () {

@@ -50,7 +50,7 @@ public class VehicleController : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
-        UnityEngine.Touch Toooo = default(UnityEngine.Touch);
+        UnityEngine.Touch touch = default(UnityEngine.Touch);
         // The steering limit narrows as speed rises: under 10 gives 30 degrees, 10-15 gives 20,
         // and 35-60 gives 1. A speed of exactly 0, exactly 10, 15, 20, 30 or 35, or 60 and above
         // matches no branch, so the previous maxsteer is kept.
@@ -219,17 +219,17 @@ public class VehicleController : MonoBehaviour
         // = 1.825, and at full rpm it reaches 2.65.
         this.audio.pitch = (UnityEngine.Mathf.Abs((this.EngineRPM / this.MaxEngineRPM) * 1.65f)) + 1f;
         // A touch over the GUITexture sets sliding. Only the last touch's phase is checked for
-        // release. With no touches, Toooo keeps its default Began phase, so sliding is left
+        // release. With no touches, touch keeps its default Began phase, so sliding is left
         // unchanged.
         for (int i = 0; i < UnityEngine.Input.touchCount; i++)
         {
-			Toooo = UnityEngine.Input.GetTouch(i);
-            if (this.gui.HitTest(Toooo.position))
+			touch = UnityEngine.Input.GetTouch(i);
+            if (this.gui.HitTest(touch.position))
             {
                 this.sliding = true;
             }
         }
-        if ((Toooo.phase == UnityEngine.TouchPhase.Ended) || (Toooo.phase == UnityEngine.TouchPhase.Canceled))
+        if ((touch.phase == UnityEngine.TouchPhase.Ended) || (touch.phase == UnityEngine.TouchPhase.Canceled))
         {
             this.sliding = false;
         }
@@ -244,30 +244,30 @@ public class VehicleController : MonoBehaviour
     {
         if (this.EngineRPM >=  this.MaxEngineRPM)
         {
-            int currentGear = this.CurrentGear;
+            int appropriateGear = this.CurrentGear;
             for (int i = 0; i < this.GearRatio.Length; i++)
             {
                 if ((this.FrontLeftWheel.rpm * this.GearRatio[i]) < this.MaxEngineRPM)
                 {
-                    currentGear = i;
+                    appropriateGear = i;
                     break;
                 }
             }
-            this.CurrentGear = currentGear;
+            this.CurrentGear = appropriateGear;
         }
         // When under-revving, it takes the highest index whose product exceeds MinEngineRPM.
         if (this.EngineRPM <=  this.MinEngineRPM)
         {
-            int index = this.CurrentGear;
+            int appropriateGear = this.CurrentGear;
             for (int i = this.GearRatio.Length - 1; i >= 0; i--)
             {
                 if ((this.FrontLeftWheel.rpm * this.GearRatio[i]) > this.MinEngineRPM)
                 {
-                    index = i;
+                    appropriateGear = i;
                     break;
                 }
             }
-            this.CurrentGear = index;
+            this.CurrentGear = appropriateGear;
         }
     }
     

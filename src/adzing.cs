@@ -7,7 +7,7 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class adzing : MonoBehaviour
 {
-    bool Showwing = true;
+    bool armed = true;
 
     // Use this for initialization
     void Start()
@@ -19,54 +19,54 @@ public class adzing : MonoBehaviour
     void Update()
     {
         // Polling each frame lets an armed ad show once it becomes ready after the trigger.
-        adsmec();
+        showAdIfArmed();
     }
 
     void OnTriggerEnter(Collider other)
     {
         if (other.gameObject.tag == "TruckBody2")
         {
-            Showwing = true;
-            adsmec();    
+            armed = true;
+            showAdIfArmed();    
         }
 
         if (other.gameObject.tag == "TruckBody3")
         {
-            Showwing = true;
-            adsmec();
+            armed = true;
+            showAdIfArmed();
         }
 
         if (other.gameObject.tag == "TruckBody4")
         {
-            Showwing = true;
-            adsmec();
+            armed = true;
+            showAdIfArmed();
         }
 
         if (other.gameObject.tag == "TruckBody5")
         {
-            Showwing = true;
-            adsmec();
+            armed = true;
+            showAdIfArmed();
         }
         if (other.gameObject.tag == "TruckBody6")
         {
-            Showwing = true;
-            adsmec();
+            armed = true;
+            showAdIfArmed();
         }
         if (other.gameObject.tag == "TruckBody7")
         {
-            Showwing = true;
-            adsmec();
+            armed = true;
+            showAdIfArmed();
         }
         
     }
 
-    void adsmec() {
-        if (Showwing == true)
+    void showAdIfArmed() {
+        if (armed == true)
             if (Advertisement.isReady())
             {
                 Advertisement.Show();
                 // Disarms after one show, so polling does not repeat it.
-                Showwing = false;
+                armed = false;
             }
     }
 }

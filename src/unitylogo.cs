@@ -4,7 +4,6 @@ using System.Collections;
 [System.Serializable]
 public class unitylogo : MonoBehaviour {
 	
-	private float startTime;
 	public bool next;
 
 	public virtual IEnumerator pause(){
@@ -14,8 +13,7 @@ public class unitylogo : MonoBehaviour {
 	public virtual void Update () {
 	
 		// Time.time counts from game start, so the menu loads two seconds after launch.
-		startTime = Time.time; 
-		if(startTime > 2) 
+		if(Time.time > 2) 
 			Application.LoadLevel("LevelMainMenu");
 	}
 	
