@@ -58,6 +58,8 @@ namespace StandIn
             Input.axes.Clear();
             Input.keys.Clear();
             Input.buttonsHeld.Clear();
+            Input.buttonsDown.Clear();
+            Input.buttonsUp.Clear();
             Input.acceleration = Vector3.zero;
             GUI.click = null;
             GUI.drawn.Clear();
